@@ -68,4 +68,4 @@ def test_registration_error_shows_its_message_and_keeps_the_form():
 def test_back_goes_home():
     answer = post(requests.get(PAGE).text, **{'imgback.x': 1, 'imgback.y': 1})
     assert answer.headers['Location'] == '/Home.aspx'
-    assert 'donator_reg2.aspx' in requests.get(requests.compat.urljoin(PAGE, '/Home.aspx')).text
+    assert 'donator_reg2.aspx' in requests.get('http://localhost:8080/Home.aspx').text
