@@ -9,4 +9,3 @@ python3 stubs/sqlserver.py /tmp/blood_bank.db src/Blood_Bank/App_Data/blood_bank
 fastcgi-mono-server4 /applications=/:"$PWD/src/Blood_Bank" /socket=tcp:127.0.0.1:9000 > /tmp/blood_bank_fastcgi.log 2>&1 &
 nginx -p /tmp -c "$PWD/conf/nginx.conf"
 timeout 300 bash -c 'until curl -sf -o /dev/null http://localhost:8080/donator_reg2.aspx; do sleep 1; done'
-echo "Blood Bank donor registration: http://localhost:8080/donator_reg2.aspx"

@@ -10,7 +10,6 @@ def options(page, name):
 
 
 def post(page, target='', **values):
-    """Posts the form back as a browser does: its hidden fields, the checked radio and the changed controls."""
     data = dict(re.findall(r'<input type="hidden" name="([^"]*)" id="[^"]*" value="([^"]*)"', page))
     data['__EVENTTARGET'] = target and 'Wizard1$' + target
     data.update({'Wizard1$' + name: value for name, value in dict({'gender': 'rdmail'}, **values).items()})
@@ -19,7 +18,7 @@ def post(page, target='', **values):
 
 def test_first_view_lists_countries_and_india_states_and_cities():
     page = requests.get(PAGE).text
-    assert options(page, 'drp_cun')[98] == 'India' and len(options(page, 'drp_cun')) == 102
+    assert options(page, 'drp_cun')[98] == 'India' and len(options(page, 'drp_cun')) == 99
     assert '<option selected="selected" value="India">' in page
     assert options(page, 'drp_state') == ['Select State', 'Maharashtra', 'Karnataka']
     assert options(page, 'drp_city') == ['Select City', 'Mumbai', 'Pune', 'Bengaluru', 'Mysuru']

@@ -25,7 +25,7 @@ insert into tblCountry values
 (77,'French Polynesia'),(78,'Gabon'),(79,'Gambia'),(80,'Georgia'),(81,'Germany'),(82,'Ghana'),
 (83,'Gibraltar'),(84,'Greece'),(85,'Greenland'),(86,'Grenada'),(87,'Guadeloupe'),(88,'Guam'),(89,'Guatemala'),
 (90,'Guernsey'),(91,'Guinea'),(92,'Guinea-Bissau'),(93,'Guyana'),(94,'Haiti'),(95,'Honduras'),
-(96,'Hong Kong'),(97,'Hungary'),(98,'Iceland'),(99,'India'),(100,'Indonesia'),(101,'Ireland'),(102,'Italy');
+(96,'Hong Kong'),(97,'Hungary'),(98,'Iceland'),(99,'India');
 insert into tblState values (1, 99, 'Maharashtra'), (2, 99, 'Karnataka');
 insert into tblDistrict values (1, 99, 1, 'Mumbai City'), (2, 99, 1, 'Pune'), (3, 99, 2, 'Bengaluru Urban'),
 (4, 99, 2, 'Mysuru'), (5, 23, null, 'Thimphu'), (6, 23, null, 'Chukha');
