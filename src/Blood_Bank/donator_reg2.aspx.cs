@@ -11,8 +11,8 @@ using System.Data.SqlClient;
 
 public partial class donator_reg2 : System.Web.UI.Page
 { 
-    private static string id = "";
-    private static string gender = "";
+    private string id = "";
+    private string gender = "";
 
     protected void Page_Load(object sender, EventArgs e)
     {
