@@ -51,7 +51,8 @@ def donors():
 
 def test_registration_saves_the_donor_and_shows_the_id():
     page = register('62')
-    donor = re.search(r'Your id : <font color=blue>(D\d{4})</font>', page)[1]
+    donor = re.search(r'Your id : <font color=blue>(D\d+)</font>', page)[1]
+    assert donor not in register('62')
     assert 'txt_nm' not in page
     assert (donor, 'Asha Rao', '12 MG Road', '9820012345', 'India', 'Maharashtra', 'Pune', 'Pune', 'O+',
             'asha@example.com', '30', 'secret', 'Female', 'none', 62, '2026-01-15') in donors()

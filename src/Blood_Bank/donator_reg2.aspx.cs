@@ -65,7 +65,7 @@ public partial class donator_reg2 : System.Web.UI.Page
                 gender = rdmail.Text;
             }
 
-            id = "D" + DateTime.Now.ToFileTime().ToString().Substring(6, 4);
+            id = "D" + DateTime.Now.ToFileTime().ToString();
 
             con.Open();
             SqlCommand cmd = new SqlCommand("donator_reg", con);
@@ -91,7 +91,7 @@ public partial class donator_reg2 : System.Web.UI.Page
             parm.Value = txt_email.Text.Trim().ToString();
             parm = cmd.Parameters.Add("@age", System.Data.SqlDbType.VarChar, 10);
             parm.Value = txt_age.Text.Trim().ToString();
-            parm = cmd.Parameters.Add("@id", System.Data.SqlDbType.VarChar, 10);
+            parm = cmd.Parameters.Add("@id", System.Data.SqlDbType.VarChar, 20);
             parm.Value = id;
             parm = cmd.Parameters.Add("@pass", System.Data.SqlDbType.VarChar, 20);
             parm.Value = txt_pass.Text.Trim().ToString();

@@ -2,7 +2,7 @@ create table tblCountry (Count_id int primary key, Country varchar(50));
 create table tblState (State_id int primary key, Count_id int, State_nm varchar(50));
 create table tblDistrict (Dist_id int primary key, Count_id int, State_id int, Dist_nm varchar(50));
 create table tblCity (City_id int primary key, Count_id int, State_id int, City_nm varchar(50));
-create table tblDonor (Donor_id varchar(10), Name varchar(100), Address varchar(200),
+create table tblDonor (Donor_id varchar(20), Name varchar(100), Address varchar(200),
     Phone varchar(50), Country varchar(20), State varchar(20), District varchar(20), City varchar(20),
     Bgroup varchar(10), Email varchar(50), Age varchar(10), Pass varchar(20), Sex char(10),
     Disease varchar(50), Weight int, Ldate varchar(50));
@@ -34,7 +34,7 @@ insert into tblCity values (1, 99, 1, 'Mumbai'), (2, 99, 1, 'Pune'), (3, 99, 2, 
 GO
 create procedure donator_reg @nm varchar(100), @add varchar(200), @ph varchar(50), @cun varchar(20),
     @state varchar(20), @district varchar(20), @city varchar(20), @bgroup varchar(10), @email varchar(50),
-    @age varchar(10), @id varchar(10), @pass varchar(20), @sex char(10), @des varchar(50), @wight int,
+    @age varchar(10), @id varchar(20), @pass varchar(20), @sex char(10), @des varchar(50), @wight int,
     @ldate varchar(50)
 as
 insert into tblDonor values (@id, @nm, @add, @ph, @cun, @state, @district, @city, @bgroup, @email, @age,
