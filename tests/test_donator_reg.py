@@ -29,6 +29,10 @@ def test_picking_a_country_reloads_states_or_districts_and_cities():
     assert options(bhutan, 'drp_state') == ['No State']
     assert options(bhutan, 'drp_district') == ['Select district', 'Thimphu', 'Chukha']
     assert options(bhutan, 'drp_city') == ['Select City', 'Thimphu', 'Phuentsholing']
+    australia = post(bhutan, 'drp_cun', drp_cun='Australia').text
+    assert options(australia, 'drp_state') == ['Select State', 'Victoria']
+    victoria = post(australia, 'drp_state', drp_cun='Australia', drp_state='3').text
+    assert options(victoria, 'drp_district')[1:] == ['Melbourne']
 
 
 def test_picking_a_state_reloads_its_districts_and_cities():

@@ -141,7 +141,7 @@ public partial class donator_reg2 : System.Web.UI.Page
             drp_district.Items.Clear();
             drp_district.Items.Insert(0, "Select District");
 
-            if (ds.Tables[0].Rows.Count > 1)
+            if (ds.Tables[0].Rows.Count > 0)
             {
                 drp_state.DataSource = ds;
                 drp_state.DataBind();
@@ -196,7 +196,7 @@ public partial class donator_reg2 : System.Web.UI.Page
 
             drp_district.Items.Clear();
 
-            if (ds.Tables[0].Rows.Count > 1)
+            if (ds.Tables[0].Rows.Count > 0)
             {
                 drp_district.DataSource = ds;
                 drp_district.DataBind();

@@ -26,9 +26,9 @@ insert into tblCountry values
 (83,'Gibraltar'),(84,'Greece'),(85,'Greenland'),(86,'Grenada'),(87,'Guadeloupe'),(88,'Guam'),(89,'Guatemala'),
 (90,'Guernsey'),(91,'Guinea'),(92,'Guinea-Bissau'),(93,'Guyana'),(94,'Haiti'),(95,'Honduras'),
 (96,'Hong Kong'),(97,'Hungary'),(98,'Iceland'),(99,'India');
-insert into tblState values (1, 99, 'Maharashtra'), (2, 99, 'Karnataka');
+insert into tblState values (1, 99, 'Maharashtra'), (2, 99, 'Karnataka'), (3, 11, 'Victoria');
 insert into tblDistrict values (1, 99, 1, 'Mumbai City'), (2, 99, 1, 'Pune'), (3, 99, 2, 'Bengaluru Urban'),
-(4, 99, 2, 'Mysuru'), (5, 23, null, 'Thimphu'), (6, 23, null, 'Chukha');
+(4, 99, 2, 'Mysuru'), (5, 23, null, 'Thimphu'), (6, 23, null, 'Chukha'), (7, 11, 3, 'Melbourne');
 insert into tblCity values (1, 99, 1, 'Mumbai'), (2, 99, 1, 'Pune'), (3, 99, 2, 'Bengaluru'), (4, 99, 2, 'Mysuru'),
 (5, 23, null, 'Thimphu'), (6, 23, null, 'Phuentsholing');
 GO
