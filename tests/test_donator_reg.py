@@ -55,7 +55,7 @@ def donors():
 
 def test_registration_saves_the_donor_and_shows_the_id():
     page = register('62')
-    donor = re.search(r'Your id : <font color=blue>(D\d+)</font>', page)[1]
+    donor = re.search(r'Your id : <font color=blue>(D\d{18})</font>', page)[1]
     assert donor not in register('62')
     assert 'txt_nm' not in page
     assert (donor, 'Asha Rao', '12 MG Road', '9820012345', 'India', 'Maharashtra', 'Pune', 'Pune', 'O+',
