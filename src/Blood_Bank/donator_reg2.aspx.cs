@@ -72,11 +72,11 @@ public partial class donator_reg2 : System.Web.UI.Page
             cmd.CommandType = CommandType.StoredProcedure;
             SqlParameter parm = new SqlParameter();
             parm = cmd.Parameters.Add("@nm", System.Data.SqlDbType.VarChar, 100);
-            parm.Value = txt_nm.Text.Trim().ToString();
+            parm.Value = txt_nm.Text.Trim();
             parm = cmd.Parameters.Add("@add", System.Data.SqlDbType.VarChar, 200);
-            parm.Value = txt_add.Text.Trim().ToString();
+            parm.Value = txt_add.Text.Trim();
             parm = cmd.Parameters.Add("@ph", System.Data.SqlDbType.VarChar, 50);
-            parm.Value = txt_ph.Text.Trim().ToString();
+            parm.Value = txt_ph.Text.Trim();
             parm = cmd.Parameters.Add("@cun", System.Data.SqlDbType.VarChar, 20);
             parm.Value = drp_cun.SelectedItem.Text;
             parm = cmd.Parameters.Add("@state", System.Data.SqlDbType.VarChar, 20);
@@ -88,21 +88,21 @@ public partial class donator_reg2 : System.Web.UI.Page
             parm = cmd.Parameters.Add("@bgroup", System.Data.SqlDbType.VarChar, 10);
             parm.Value = drpbgroup.SelectedItem.Text;
             parm = cmd.Parameters.Add("@email", System.Data.SqlDbType.VarChar, 50);
-            parm.Value = txt_email.Text.Trim().ToString();
+            parm.Value = txt_email.Text.Trim();
             parm = cmd.Parameters.Add("@age", System.Data.SqlDbType.VarChar, 10);
-            parm.Value = txt_age.Text.Trim().ToString();
+            parm.Value = txt_age.Text.Trim();
             parm = cmd.Parameters.Add("@id", System.Data.SqlDbType.VarChar, 20);
             parm.Value = id;
             parm = cmd.Parameters.Add("@pass", System.Data.SqlDbType.VarChar, 20);
-            parm.Value = txt_pass.Text.Trim().ToString();
+            parm.Value = txt_pass.Text.Trim();
             parm = cmd.Parameters.Add("@sex", System.Data.SqlDbType.Char, 10);
             parm.Value = gender;
             parm = cmd.Parameters.Add("@des", System.Data.SqlDbType.VarChar, 50);
-            parm.Value = txt_disease.Text.Trim().ToString();
+            parm.Value = txt_disease.Text.Trim();
             parm = cmd.Parameters.Add("@wight", System.Data.SqlDbType.Int);
-            parm.Value = txt_wight.Text.Trim().ToString();
+            parm.Value = txt_wight.Text.Trim();
             parm = cmd.Parameters.Add("@ldate", System.Data.SqlDbType.VarChar, 50);
-            parm.Value = txt_ldate.Text.Trim().ToString();
+            parm.Value = txt_ldate.Text.Trim();
 
 
             cmd.ExecuteNonQuery();
@@ -115,7 +115,7 @@ public partial class donator_reg2 : System.Web.UI.Page
         catch (Exception ex)
         {
             lblmsg.Visible = true;
-            lblmsg.Text = ex.Message.ToString();
+            lblmsg.Text = ex.Message;
         }
         finally
         {
