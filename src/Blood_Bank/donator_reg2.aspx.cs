@@ -70,7 +70,7 @@ public partial class donator_reg2 : System.Web.UI.Page
             con.Open();
             SqlCommand cmd = new SqlCommand("donator_reg", con);
             cmd.CommandType = CommandType.StoredProcedure;
-            SqlParameter parm = new SqlParameter();
+            SqlParameter parm;
             parm = cmd.Parameters.Add("@nm", System.Data.SqlDbType.VarChar, 100);
             parm.Value = txt_nm.Text.Trim();
             parm = cmd.Parameters.Add("@add", System.Data.SqlDbType.VarChar, 200);
