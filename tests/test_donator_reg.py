@@ -12,7 +12,7 @@ def options(page, name):
 def post(page, target='', **values):
     data = dict(re.findall(r'<input type="hidden" name="([^"]*)" id="[^"]*" value="([^"]*)"', page))
     data['__EVENTTARGET'] = target and 'Wizard1$' + target
-    data.update({'Wizard1$' + name: value for name, value in dict({'gender': 'rdmail'}, **values).items()})
+    data.update({'Wizard1$' + name: value for name, value in dict({'gender': 'rdmale'}, **values).items()})
     return requests.post(PAGE, data=data, allow_redirects=False)
 
 

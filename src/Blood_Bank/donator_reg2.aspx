@@ -38,7 +38,7 @@ function donator() {
     <asp:ListItem>A+</asp:ListItem><asp:ListItem>A-</asp:ListItem><asp:ListItem>B+</asp:ListItem><asp:ListItem>B-</asp:ListItem>
     <asp:ListItem>AB+</asp:ListItem><asp:ListItem>AB-</asp:ListItem><asp:ListItem>O+</asp:ListItem><asp:ListItem>O-</asp:ListItem>
     </asp:DropDownList></td></tr>
-<tr><td>Gender</td><td><asp:RadioButton ID="rdmail" runat="server" GroupName="gender" Text="Male" Checked="true" />
+<tr><td>Gender</td><td><asp:RadioButton ID="rdmale" runat="server" GroupName="gender" Text="Male" Checked="true" />
     <asp:RadioButton ID="rdfe" runat="server" GroupName="gender" Text="Female" /></td></tr>
 <tr><td>E-mail</td><td><asp:TextBox ID="txt_email" runat="server" /></td></tr>
 <tr><td>Age</td><td><asp:TextBox ID="txt_age" runat="server" /></td></tr>

@@ -60,9 +60,9 @@ public partial class donator_reg2 : System.Web.UI.Page
             {
                 gender = rdfe.Text;
             }
-            else if (rdmail.Checked)
+            else if (rdmale.Checked)
             {
-                gender = rdmail.Text;
+                gender = rdmale.Text;
             }
 
             id = "D" + DateTime.Now.ToFileTime().ToString();
