@@ -32,7 +32,7 @@ def test_picking_a_country_reloads_states_or_districts_and_cities():
     australia = post(bhutan, 'drp_cun', drp_cun='Australia').text
     assert options(australia, 'drp_state') == ['Select State', 'Victoria']
     victoria = post(australia, 'drp_state', drp_cun='Australia', drp_state='3').text
-    assert options(victoria, 'drp_district')[1:] == ['Melbourne']
+    assert options(victoria, 'drp_district') == ['Select district', 'Melbourne']
 
 
 def test_picking_a_state_reloads_its_districts_and_cities():
